@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty class with no members, state or behaviour at all.
+/// </summary>
+internal class Policy
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class adControl : MonoBehaviour {
+	
+	
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
