@@ -12,7 +12,7 @@ public class Remover : MonoBehaviour {
 	{
 			if (col.gameObject.tag == "Player")	{
 				
-				GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<CameraFollow> ().enabled = false;
+				GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<FollowPlayer> ().enabled = false;
 				
 				
 				if (GameObject.FindGameObjectWithTag ("HealthBar") != null && GameObject.FindGameObjectWithTag ("HealthBar").activeSelf) {
