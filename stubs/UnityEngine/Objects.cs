@@ -148,10 +148,18 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 
+		/// <summary>The local position scaled by the parents' scales (so a flip mirrors the children), no rotation.</summary>
 		public Vector3 position
 		{
-			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform == null ? localPosition : parentTransform.position + Scaled(localPosition, parentTransform.lossyScale, false); }
+			set { localPosition = parentTransform == null ? value : Scaled(value - parentTransform.position, parentTransform.lossyScale, true); }
+		}
+
+		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Scaled(localScale, parentTransform.lossyScale, false); } }
+
+		static Vector3 Scaled(Vector3 v, Vector3 s, bool inverse)
+		{
+			return inverse ? new Vector3(v.x / s.x, v.y / s.y, v.z / s.z) : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 		}
 
 		public Transform parent
