@@ -98,6 +98,7 @@ public class InGameMenu : MonoBehaviour
             //  Pause
             if (currentMenu == DRAW_PAUSE) {
                 currentMenu = 0;
+                Time.timeScale = 1f;
                 this.musicOff.turnOn();
             } else {
                 currentMenu = DRAW_PAUSE;

@@ -176,7 +176,7 @@ namespace UnityEngine
 	{
 		static IEnumerable<Collider2D> Colliders(int layerMask)
 		{
-			return Host.Live().Where(g => (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled);
+			return Host.objects.Where(g => (layerMask & (1 << g.layer)) != 0 && g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled);
 		}
 
 		public static bool Linecast(Vector2 start, Vector2 end, int layerMask) { return Colliders(layerMask).Any(c => c.Crosses(start, end)); }

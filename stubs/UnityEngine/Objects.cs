@@ -93,8 +93,8 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
-		public static GameObject Find(string name) { return Host.Live().FirstOrDefault(g => g.name == name); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Host.Live().FirstOrDefault(g => g.tag == tag); }
+		public static GameObject Find(string name) { return Host.objects.FirstOrDefault(g => g.name == name && !g.destroyed && g.activeInHierarchy); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Host.objects.FirstOrDefault(g => g.tag == tag && !g.destroyed && g.activeInHierarchy); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 
