@@ -112,7 +112,10 @@ public class MenuTests : GameTest
 		Do("click Deutsch", "run 2");
 		Assert.Equal(3, PlayerPrefs.GetInt("selectedLangId1"));
 		Assert.Contains("label \"Language: Deutsch\"", Gui);
-		Assert.Equal(Loc.text("play"), Get<GUIText>("btnPlayBt").text);
+		Assert.Equal("Spielen", Get<GUIText>("btnPlayBt").text);
+		Do("tap btnPlayBt", "run 0.1");
+		Assert.Contains("label \"Stadt\"", Gui);
+		Assert.Contains("label \"Karte wählen\"", Gui);
 	}
 
 	[Fact]
