@@ -13,7 +13,6 @@ namespace Facebook
 	public class FBResult
 	{
 		public string Text;
-		public string Error;
 	}
 
 	public static class FB

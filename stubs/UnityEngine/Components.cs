@@ -10,11 +10,9 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
+		public Texture2D(int width, int height) { }
 
-		public Texture2D(int width, int height) { pixels = new Color[width * height]; }
-
-		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+		public void SetPixels(Color[] colors) { }
 		public void Apply() { }
 	}
 
@@ -68,9 +66,6 @@ namespace UnityEngine
 		public void SetTrigger(string name) { parameters[name] = true; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool b && b; }
 
 		internal override Component Copy()
 		{
@@ -91,7 +86,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool playOnAwake = true;
-		public float volume = 1f;
 		bool playing;
 		float startedAt;
 

@@ -43,7 +43,6 @@ namespace UnityEngine
 	{
 		public string text;
 
-		public GUIContent() { text = ""; }
 		public GUIContent(string text) { this.text = text; }
 	}
 
