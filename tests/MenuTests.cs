@@ -54,7 +54,9 @@ public class MenuTests : GameTest
 		Assert.Equal(6, Host.LastGui.Count(i => i.text.StartsWith("Best score: ")));
 		Assert.Contains("label \"City\"\nlabel \"Best score: 40\"\nlabel \"2/5\"", Gui);
 
-		Do("swipe ads -100 0", "click 0", "run 0.1");
+		Do("click 6", "run 0.1");
+		Assert.True(Shown("btnPlayBt"));
+		Do("tap btnPlayBt", "swipe ads -100 0", "click 0", "run 0.1");
 		Assert.Equal(0, Application.loadedLevel);
 		Do("click 0");
 		Assert.Contains("analytics: screen Map city", Printed.ToString());
