@@ -118,6 +118,11 @@ public class MenuTests : GameTest
 		Do("tap btnPlayBt", "run 0.1");
 		Assert.Contains("label \"Stadt\"", Gui);
 		Assert.Contains("label \"Karte wählen\"", Gui);
+
+		Game again = new Game(Save, Printed);
+		Loc.loadLangFile();
+		again.Execute("run 2");
+		Assert.Equal("Spielen", Get<GUIText>("btnPlayBt").text);
 	}
 
 	[Fact]

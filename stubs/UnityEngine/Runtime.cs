@@ -1,5 +1,6 @@
 // Stand-in for Unity's runtime services (Time, Screen, Input, PlayerPrefs, Application, Resources,
-// Debug, WWW, Social): plain state that Host sets and advances.
+// Debug, WWW, Social): plain state that Host sets and advances; PlayerPrefs are kept in
+// PlayerPrefs.txt in the persistent data path, as the engine keeps them on the device.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,10 +57,32 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+		internal static string file;
+
+		/// <summary>Reads the prefs that an earlier run kept in the save folder, one "key<TAB>value" a line.</summary>
+		internal static void Load(string directory)
+		{
+			file = Path.Combine(directory, "PlayerPrefs.txt");
+			ints.Clear();
+			if (!File.Exists(file)) return;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] pair = line.Split('\t');
+				ints[pair[0]] = int.Parse(pair[1]);
+			}
+		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { ints[key] = value; }
+
+		public static void SetInt(string key, int value)
+		{
+			ints[key] = value;
+			if (file == null) return;
+			var lines = new List<string>();
+			foreach (var pair in ints) lines.Add(pair.Key + "\t" + pair.Value);
+			File.WriteAllLines(file, lines);
+		}
 	}
 
 	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
