@@ -118,7 +118,7 @@ public sealed class Game
 		var live = Host.Live().ToList();
 		output.WriteLine("texts: " + string.Join(", ", live.Select(g => g.guiText).Where(t => t != null && t.enabled).Select(t => t.name + " \"" + t.text.Replace("\n", "|") + "\"")));
 		output.WriteLine("textures: " + string.Join(", ", live.Select(g => g.guiTexture).Where(t => t != null && t.enabled).Select(t => t.name)));
-		output.WriteLine("bodies: " + string.Join(", ", live.Where(g => g.GetComponent<Rigidbody2D>() != null).Select(g => g.name + " " + g.transform.position)));
+		output.WriteLine("bodies: " + string.Join(", ", live.Where(g => g.GetComponent<Rigidbody2D>() != null).Select(g => g.name + " " + g.transform.position + " velocity " + g.GetComponent<Rigidbody2D>().velocity + (g.transform.localScale.x < 0 ? " left" : " right"))));
 		output.WriteLine("sound: " + string.Join(", ", live.Select(g => g.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying).Select(s => s.name + " (" + s.clip.name + ")")));
 	}
 }

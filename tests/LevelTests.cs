@@ -42,6 +42,13 @@ public class LevelTests : GameTest
 		return rocket;
 	}
 
+	/// <summary>The bodies line that `screen` prints now.</summary>
+	string Bodies()
+	{
+		Do("screen");
+		return Printed.ToString().Split('\n').Last(l => l.StartsWith("bodies: "));
+	}
+
 	void Die()
 	{
 		Health.health = 0f;
@@ -79,11 +86,12 @@ public class LevelTests : GameTest
 		Play(2);
 		Rigidbody2D body = Get<Rigidbody2D>("Zombie");
 		Do("hold btnMoveLeft 0.3");
-		Assert.True(body.velocity.x < 0 && !Player.facingRight);
+		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \(-[\d.]+, 0\) left", Bodies());
 		Do("hold btnMoveRight 0.3");
-		Assert.True(body.velocity.x > 0 && Player.facingRight);
+		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \([\d.]+, 0\) right", Bodies());
 		Do("tap btnJump");
-		Assert.True(Player.testJump && body.velocity.y > 0);
+		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \([-\d.]+, [1-9][\d.]*\) right", Bodies());
+		Assert.True(Player.testJump);
 		Do("tap btnFireLeft", "run 1");
 		Assert.True(Count("rocket(Clone)") >= 2);
 		Assert.True(GameObject.Find("rocket(Clone)").GetComponent<Rigidbody2D>().velocity.x < 0);
