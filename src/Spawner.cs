@@ -122,6 +122,7 @@ public class Spawner : MonoBehaviour {
 				if (limits[i]>0){
 					enemyIndex=i;
 					limits[enemyIndex]-=1;
+					break;
 				}
 			}
 		}

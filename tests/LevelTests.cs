@@ -162,8 +162,11 @@ public class LevelTests : GameTest
 	public void SpawnerKeepsSpawningAndEnemiesTurnAtWallsAndTowardTheLevelPlayer()
 	{
 		Play(2);
-		Do("run 20");
-		Assert.True(Host.Live().Count(g => g.tag == "Enemy") >= 2);
+		Do("run 60");
+		int spawned = Host.Live().Count(g => g.tag == "Enemy");
+		Assert.True(spawned >= 2);
+		var limits = typeof(Spawner).GetField("limits", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Assert.Equal(18 - spawned, ((int[])limits.GetValue(Get<Spawner>("spawner"))).Sum());
 
 		GameObject worker = Spawn(0);
 		worker.transform.position = new Vector3(-13.9f, 1f, 0f);
@@ -422,6 +425,7 @@ public class LevelTests : GameTest
 		Assert.False(Shown("btnEducation"));
 		Do("run 2");
 		Assert.Equal(300f, Get<GUITexture>("btnEducation").pixelInset.x);
+		Assert.Equal(1f, Get<GUITexture>("btnEducation").color.a, 5);
 		float y = Get<GUITexture>("btnPlayBt").pixelInset.y;
 		Do("run 0.1");
 		Assert.NotEqual(y, Get<GUITexture>("btnPlayBt").pixelInset.y);
