@@ -19,8 +19,15 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Console.SetOut(Printed);
-		Game = new Game(Save, Printed);
+		Game = Start();
+	}
+
+	/// <summary>A run of the game on this save folder; Loc reads its texts again, as a new process would.</summary>
+	protected Game Start()
+	{
+		Game game = new Game(Save, Printed);
 		Loc.loadLangFile();
+		return game;
 	}
 
 	public void Dispose()

@@ -119,9 +119,7 @@ public class MenuTests : GameTest
 		Assert.Contains("label \"Stadt\"", Gui);
 		Assert.Contains("label \"Karte wählen\"", Gui);
 
-		Game again = new Game(Save, Printed);
-		Loc.loadLangFile();
-		again.Execute("run 2");
+		Start().Execute("run 2");
 		Assert.Equal("Spielen", Get<GUIText>("btnPlayBt").text);
 	}
 
