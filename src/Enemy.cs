@@ -241,8 +241,9 @@ public class Enemy : MonoBehaviour
 				}
 
 				// Damage lands once the timer passes 0.7 s after the shot, with the player inside
-				// a 2 by 2 unit box; stickDamage may be called every step until the window closes.
-				if (playerUpDownDiff < 2f && playerLeftRightDiff < 2f && timer > 0.7f && damagePlayer == true)
+				// a 2 by 2 unit box and this enemy alive; stickDamage may be called every step until
+				// the window closes.
+				if (playerUpDownDiff < 2f && playerLeftRightDiff < 2f && timer > 0.7f && damagePlayer == true && !dead)
 				{
 					playerHealth.stickDamage (transform);
 				}
@@ -290,8 +291,8 @@ public class Enemy : MonoBehaviour
 						
 							Instantiate (explosion, transform.position, Quaternion.identity);
 							// The scream hits the player anywhere within 5 units on both axes,
-							// much wider than the 0.3 unit trigger range.
-							if (playerUpDownDiff < 5f && playerLeftRightDiff < 5f) {
+							// much wider than the 0.3 unit trigger range, unless she is dead.
+							if (playerUpDownDiff < 5f && playerLeftRightDiff < 5f && !dead) {
 								playerHealth.distanceDamage (transform);
 							}
 						}

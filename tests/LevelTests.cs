@@ -195,6 +195,16 @@ public class LevelTests : GameTest
 		security.transform.position = new Vector3(1.5f, 0f, 0f);
 		Do("run 2.5");
 		Assert.Equal(0f, Health.health);
+
+		Health.health = 100f;
+		Destroy(security);
+		security = Spawn(4);
+		security.transform.position = new Vector3(1.5f, 0f, 0f);
+		Do("run 1");
+		security.GetComponent<Enemy>().HP = 0;
+		Do("run 1.4");
+		Assert.True(security.GetComponent<Enemy>().dead);
+		Assert.Equal(100f, Health.health);
 	}
 
 	static void Destroy(GameObject g)
