@@ -31,11 +31,9 @@ public class LoadingScreen : MonoBehaviour
     {
         if(NoInstance())
             return;
-        // Shown and hidden in the same call around the scene change, so whether it is seen depends
-        // on the frame the load completes.
+        // Shown until the scene has loaded at the end of the frame; OnLevelWasLoaded hides it.
         instance.guiTexture.enabled = true;
         Application.LoadLevel(index);
-        instance.guiTexture.enabled = false;
     }
 
     /// <summary>
@@ -47,6 +45,12 @@ public class LoadingScreen : MonoBehaviour
             return;
         instance.guiTexture.enabled = true;
         Application.LoadLevel(name);
+    }
+
+    /// <summary>
+    /// Hides the overlay once the scene that Load asked for has loaded.
+    /// </summary>
+    void OnLevelWasLoaded(int level) {
         instance.guiTexture.enabled = false;
     }
 

@@ -167,6 +167,7 @@ public class MenuTests : GameTest
 		Do("run 0.1");
 		GameObject overlay = GameObject.Find("LoadingScreen");
 		LoadingScreen.Load(2);
+		Assert.True(overlay.guiTexture.enabled);
 		Do("run 0.1");
 		Assert.Equal(2, Application.loadedLevel);
 		LoadingScreen.Load("Menu");
