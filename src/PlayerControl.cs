@@ -266,9 +266,9 @@ public class PlayerControl : MonoBehaviour
 				testWalk = true;
 		}
 		
-		// Speed is maxSpeed × h × moveForce, for example 5 × 1 × 365 = 1825 at full input;
-		// vertical velocity is kept.
-		rigidbody2D.velocity = new Vector2(maxSpeed * h * moveForce, rigidbody2D.velocity.y);
+		// Speed is h × moveForce limited to maxSpeed, for example 5 at full input; vertical
+		// velocity is kept.
+		rigidbody2D.velocity = new Vector2(Mathf.Clamp(h * moveForce, -maxSpeed, maxSpeed), rigidbody2D.velocity.y);
 		// If the input is moving the player right and the player is facing left...
 		if (((hMouse > 0.001f) || (hMouse >= -0.01f && hMouse <= 0.01f && h > 0.01f)) && !facingRight) {
 				// ... flip the player.

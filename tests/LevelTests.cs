@@ -86,9 +86,9 @@ public class LevelTests : GameTest
 		Play(2);
 		Rigidbody2D body = Get<Rigidbody2D>("Zombie");
 		Do("hold btnMoveLeft 0.3");
-		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \(-[\d.]+, 0\) left", Bodies());
+		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \(-5, 0\) left", Bodies());
 		Do("hold btnMoveRight 0.3");
-		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \([\d.]+, 0\) right", Bodies());
+		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \(5, 0\) right", Bodies());
 		Do("tap btnJump");
 		Assert.Matches(@"^bodies: Zombie \(0, 0, 0\) velocity \([-\d.]+, [1-9][\d.]*\) right", Bodies());
 		Assert.True(Player.testJump);
