@@ -12,7 +12,7 @@ public class BonusTouch : MonoBehaviour {
 			float x;
 			float y;
 	
-			int finger = 0;
+			int finger = -1;
 	
 	
 	// Use this for initialization
@@ -31,7 +31,7 @@ public class BonusTouch : MonoBehaviour {
 					for ( int i = 0; i < Input.touches.Length; i++ ) {
 
 					// Only one finger at a time can hold the button.
-					if (finger == 0) {
+					if (finger == -1) {
 						if (Input.GetTouch(i).phase == TouchPhase.Began) {
 							if (guiTexture.HitTest(Input.GetTouch(i).position)) {
 
@@ -51,7 +51,7 @@ public class BonusTouch : MonoBehaviour {
 								if (finger == Input.GetTouch(i).fingerId) {
 
 										guiTexture.pixelInset = new Rect(x,y,width,height);
-										finger = 0;
+										finger = -1;
 								}
 						}
 						
@@ -63,7 +63,7 @@ public class BonusTouch : MonoBehaviour {
 									
 										if (!guiTexture.HitTest(Input.GetTouch(i).position)) {
 											guiTexture.pixelInset = new Rect(x,y,width,height);
-												finger = 0;
+												finger = -1;
 												
 										}
 

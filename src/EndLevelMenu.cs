@@ -432,7 +432,7 @@ public class EndLevelMenu : MonoBehaviour {
 
             if(GUILayout.Button(string.Empty, customSkin.customStyles[ MainMenu.SOCIAL_TWITTER ])) {
                 Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(Loc.text("i_crashed") + " " + score.score.ToString() + " " + Loc.text("enemies") + " " + Loc.text("in") + " " + sMins + ":" + sSecs + " " + Loc.text("i_crashed_end")) + " "
-                                   +  WWW.EscapeURL("https://play.google.com/store/apps/details?id=com.welvotra.zombie") + "&amp;lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
+                                   +  WWW.EscapeURL("https://play.google.com/store/apps/details?id=com.welvotra.zombie") + "&lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
             }
 
             if(GUILayout.Button(string.Empty, customSkin.customStyles[ MainMenu.SOCIAL_VK ])) {
@@ -592,11 +592,11 @@ public class EndLevelMenu : MonoBehaviour {
             }
 		}
 
-        // Plays winClip at most once after the clip started in Awake has finished; looseClip is
-        // not used here.
+        // Plays winClip, or looseClip on a defeat, at most once after the clip started in Awake
+        // has finished.
         if(!soundOff && !audio.isPlaying && !endGamePlayed) {
             endGamePlayed = true;
-            audio.clip = winClip;
+            audio.clip = (menuVictory || playerControl.survivalMode) ? winClip : looseClip;
             audio.Play();
         }
 
@@ -619,6 +619,15 @@ public class EndLevelMenu : MonoBehaviour {
 
     public void onAdClosed(){
         visibleAd = false; 
+    }
+
+    /// <summary>
+    /// Mirrors the Leadbolt subscriptions made in Awake, so a destroyed menu is not called after a
+    /// scene change.
+    /// </summary>
+    void OnDestroy() {
+        AdControllerLB.onAdCachedEvent -= onAdCached;
+        AdControllerLB.onAdClosedEvent -= onAdClosed;
     }
 
     public ChartboostExample cb;

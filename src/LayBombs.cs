@@ -100,6 +100,8 @@ public class LayBombs : MonoBehaviour
 					    || (btnSpeed.HitTest (touch.position))
 					    ) {
 						buttonTouchProcess [i] = true;
+					} else {
+						buttonTouchProcess [i] = false;
 					}
 				}
 				if (touch.phase == TouchPhase.Ended) {
@@ -115,7 +117,7 @@ public class LayBombs : MonoBehaviour
 				if (Input.touches.Length > 0 && btnBomb.HitTest (touch.position) && buttonTouchProcess [i]) {
 					if (Input.touches.Length > 0 && touch.phase == TouchPhase.Stationary) {
 						//иконку бомбы станавливаем 
-						btnBomb.transform.localScale.Set (1f, 1f, 1f);
+						btnBomb.transform.localScale = new Vector3 (1f, 1f, 1f);
 						if (bombCount > 0) {
 							bombCount--;
 							bombLaid = true;

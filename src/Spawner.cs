@@ -113,7 +113,7 @@ public class Spawner : MonoBehaviour {
 		for (int i = 0; i <= spawnMax; i++) {
 			needToSpawn+=limits[i];
 		}
-		float rnd =  Random.Range(0, 7f);
+		float rnd =  Random.Range(0, 7);
 		int enemyIndex = Mathf.FloorToInt (rnd);
 		if (limits[enemyIndex]>0){
 			limits[enemyIndex]-=1;
