@@ -115,7 +115,7 @@ public class Enemy : MonoBehaviour
 
         if (GameObject.FindGameObjectWithTag("Player") != null)
         {
-            playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>() as PlayerControl;
+            playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
         }
     }
 
@@ -402,7 +402,7 @@ public class Enemy : MonoBehaviour
     {
         if (playerControl == null)
         {
-            playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>() as PlayerControl;
+            playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
         }
 
         //  hide all enemy sprites except dead enemy sprite

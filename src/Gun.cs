@@ -31,7 +31,7 @@ public class Gun : MonoBehaviour
 
         ren = transform.root.Find("Header").GetComponent<SpriteRenderer>();
         anim = transform.root.gameObject.GetComponent<Animator>();
-        playerCtrl = transform.root.GetComponent<PlayerControl>() as PlayerControl;
+        playerCtrl = transform.root.GetComponent<PlayerControl>();
         Debug.Log("gun awake");
         if (PlayerPrefs.GetInt("soundOff") == 1)
         {

@@ -61,7 +61,7 @@ public class InGameMenu : MonoBehaviour
     void Start()
     {
         em = GameObject.Find("EndLevel").GetComponent<EndLevelMenu>();
-        musicOff = GameObject.Find("music").GetComponent<musicOff>() as musicOff;
+        musicOff = GameObject.Find("music").GetComponent<musicOff>();
 		// Scales the UI by screen width against 800 px, clamped to 0.5 to 2; a 1600 px screen
 		// gives 2.
 		if (Screen.width != refWidth) {

@@ -418,7 +418,7 @@ public class MainMenu : MonoBehaviour {
 		if (!this.disableMainMenu && !cb.vis && !this.loadingLevel) {
 			
 			//if loading
-			if ((object)this.loader != null) {
+			if (this.loader != null) {
 				menu.SetActive(false);
 				this.menuVisible = false;
 			} else {
@@ -588,7 +588,7 @@ public class MainMenu : MonoBehaviour {
 					GUI.color = guic;
 	
 
-		if (!disableMainMenu && (object) this.loader == null) {
+		if (!disableMainMenu && this.loader == null) {
 			middleW = Screen.width / 2;
 			middleH = Screen.height / 2;
 
@@ -649,7 +649,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	
 		// Once loading has started, only the progress label is drawn. progress 0.5 shows 50%.
-		if ((object) this.loader != null) {
+		if (this.loader != null) {
 			Color guiac = GUI.color;
 			guiac.a = 1f;
 			GUI.color = guiac;
@@ -673,7 +673,7 @@ public class MainMenu : MonoBehaviour {
 			for (int i=1;i<achivs.list.Length;i++) {
 				Achive achive = achivs.list[i];
 				//inBlock achive
-				GUILayout.BeginHorizontal(customSkin.customStyles[BOX_STYLE_IN], new GUILayoutOption[0]);	
+				GUILayout.BeginHorizontal(customSkin.customStyles[BOX_STYLE_IN]);	
 				
 				// Unfinished achievements draw their star at 25% opacity. Colour is restored right
 				// after, so the text stays opaque.
@@ -833,7 +833,7 @@ public class MainMenu : MonoBehaviour {
 		GUILayout.BeginArea (new Rect (panelLeft, panelTop, panelWidth, panelHeight + 50 ), customSkin.customStyles[BOX_ACHIVE]);
 		GUILayout.BeginVertical();			
 		
-		GUILayout.BeginHorizontal(customSkin.customStyles[BOX_STYLE_IN], new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal(customSkin.customStyles[BOX_STYLE_IN]);
 
 		GUILayout.Label(Loc.text("real_exit"), customSkin.customStyles[LABEL_STYLE_READY_DESCRIPTION]);
 

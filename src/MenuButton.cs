@@ -36,8 +36,8 @@ public class MenuButton : MonoBehaviour
 		
 		void Awake ()
 		{
-				hasTexture = (bool)GetComponent ("GUITexture");
-				hasText = (bool)GetComponent ("GUIText");
+				hasTexture = GetComponent ("GUITexture");
+				hasText = GetComponent ("GUIText");
 			
 				// Elements that slide in stay hidden until their delay has passed.
 				if (moveIn) {

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class PlayerHealth : MonoBehaviour {
 
-	public UnityEngine.AudioClip[] ouchClips; 
+	public AudioClip[] ouchClips; 
 	public float volume=1.0f;
 
 

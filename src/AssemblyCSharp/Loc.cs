@@ -17,7 +17,7 @@ namespace AssemblyCSharp
 
 		public static void loadLangFile ()
 		{
-			System.String[] languages = new string[7];
+			string[] languages = new string[7];
 			// Index 0 means "follow the system language"; a saved value of 0 also means nothing
 			// was chosen.
 			languages [0] = Application.systemLanguage.ToString ();
