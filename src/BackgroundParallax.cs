@@ -23,7 +23,7 @@ public class BackgroundParallax : MonoBehaviour {
 			for ( int i = 0; i < backgrounds.Length; i++ ) {
 					// Start positions are kept so the offset is applied to them, never piled up
 					// frame on frame.
-					fp[i] = new Vector3(backgrounds[i].position.x, backgrounds[i].position.y, backgrounds[i].position.z);
+					fp[i] = backgrounds[i].position;
 			}
 		}
 		

@@ -212,10 +212,8 @@ public class EndLevelMenu : MonoBehaviour {
     /// seconds shows "100:00".
     /// </summary>
     private void OnLoggedIn() {
-        int mins = 0;
-        int secs = 0;
-        mins = (int)(timer.dif / 60);
-        secs = (int)(timer.dif % 60);
+        int mins = (int)(timer.dif / 60);
+        int secs = (int)(timer.dif % 60);
 
         string sMins = mins.ToString();
         string sSecs = secs.ToString();
@@ -392,10 +390,8 @@ public class EndLevelMenu : MonoBehaviour {
 		GUILayout.BeginArea(new Rect(panelLeft, panelTop, panelWidth, panelHeight), customSkin.customStyles[MainMenu.BOX_ACHIVE]);
 		GUILayout.BeginVertical();
 
-        int mins = 0;
-        int secs = 0;
-        mins = (int)(timer.dif/60);
-        secs = (int)(timer.dif % 60);
+        int mins = (int)(timer.dif/60);
+        int secs = (int)(timer.dif % 60);
         string sMins = mins.ToString();
         string sSecs = secs.ToString();
 

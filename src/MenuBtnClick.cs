@@ -90,7 +90,7 @@ public class MenuBtnClick : MonoBehaviour
 									PlayerPrefs.SetInt("soundOff", 0);
 								} else {
 									guiTexture.texture = hoverTex;
-									PlayerPrefs.SetInt("soundOff", 1);;
+									PlayerPrefs.SetInt("soundOff", 1);
 								}
 								
 						} else if (menuType == 22) {
@@ -101,7 +101,6 @@ public class MenuBtnClick : MonoBehaviour
 								} else {
 										guiTexture.texture = hoverTex;
 										PlayerPrefs.SetInt ("musicOff", 1);
-										;
 								}
 								menu.toggleSound ();
 						} else if (menuType == 555) {

@@ -174,7 +174,6 @@ public class MenuButtonClick : MonoBehaviour
 										} else {
 												guiTexture.texture = off;
 												PlayerPrefs.SetInt ("musicOff", 1);
-												;
 										}
 										// menu is set only when a "MainMenu" object exists, so the
 										// music toggle relies on that scene.

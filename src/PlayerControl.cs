@@ -298,8 +298,7 @@ public class PlayerControl : MonoBehaviour
 				jump = false;
 		}
 
-		float pauseEndTime = Time.time; 
-		float durationTime = pauseEndTime - initTime;
+		float durationTime = Time.time - initTime;
 		// Rounded minutes, so the first increment comes at about 30 s; the achievement gets only
 		// the change since the last count.
 		int min = (int)Mathf.Round (durationTime / 60);

@@ -8,9 +8,7 @@ public class ScoreShadow : MonoBehaviour {
 	/// Sits 0.005 lower and one z step back, so it shows as a shadow under the copied text.
 	/// </summary>
 	void Awake(){
-		Vector3 pos = transform.position;
-		pos = new Vector3 (guiCopy.transform.position.x, guiCopy.transform.position.y-0.005f, guiCopy.transform.position.z-1);
-		transform.position = pos;
+		transform.position = new Vector3 (guiCopy.transform.position.x, guiCopy.transform.position.y-0.005f, guiCopy.transform.position.z-1);
 	}
 
 	void Update() {

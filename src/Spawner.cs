@@ -113,8 +113,7 @@ public class Spawner : MonoBehaviour {
 		for (int i = 0; i <= spawnMax; i++) {
 			needToSpawn+=limits[i];
 		}
-		float rnd =  Random.Range(0, 7);
-		int enemyIndex = Mathf.FloorToInt (rnd);
+		int enemyIndex = Random.Range(0, limits.Length);
 		if (limits[enemyIndex]>0){
 			limits[enemyIndex]-=1;
 		} else if (needToSpawn!=0) {

@@ -48,17 +48,14 @@ public class TouchPadSwipe : TouchPad
 			// sensitivity.
 			if (useX)
 			{
-				float val = touchDelta.x * sensitivity;
-				position.x = val;
+				position.x = touchDelta.x * sensitivity;
 			}
 			if (useY)
 			{
-				float val = touchDelta.y * sensitivity;
-				position.y = val;
+				position.y = touchDelta.y * sensitivity;
 			}
 		}
 		
-		lastTouchPos = touch.position;
 		lastTouchPos = touch.position;
 
 				// If you put your finger up it means your not touching this button anymore
