@@ -427,7 +427,7 @@ public class EndLevelMenu : MonoBehaviour {
             
 
             if(GUILayout.Button(string.Empty, customSkin.customStyles[ MainMenu.SOCIAL_TWITTER ])) {
-                Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL(Loc.text("i_crashed") + " " + score.score.ToString() + " " + Loc.text("enemies") + " " + Loc.text("in") + " " + sMins + ":" + sSecs + " " + Loc.text("i_crashed_end")) + " "
+                Application.OpenURL(TWITTER_ADDRESS + "?text=" + WWW.EscapeURL(Loc.text("i_crashed") + " " + score.score.ToString() + " " + Loc.text("enemies") + " " + Loc.text("in") + " " + sMins + ":" + sSecs + " " + Loc.text("i_crashed_end")) + " "
                                    +  WWW.EscapeURL("https://play.google.com/store/apps/details?id=com.welvotra.zombie") + "&lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
             }
 

@@ -15,7 +15,7 @@ public class Enemy : MonoBehaviour
     public AudioClip[] deathClips;
 
     private PlayerControl playerControl;
-	public int enemyType = 4;
+	public int enemyType = Achive.TYPE_KILL_WORKER;
 	
 	public bool rotated;
 	public bool rotatedInited = false;
@@ -69,9 +69,9 @@ public class Enemy : MonoBehaviour
     /// </summary>
     void Awake ()
     {
-        // Type 12 gets 4 HP instead of the inspector value, so the HP == 1 damaged sprite shows
+        // A viking gets 4 HP instead of the inspector value, so the HP == 1 damaged sprite shows
         // after three hits rather than one.
-        if (enemyType == 12)
+        if (enemyType == Achive.TYPE_KILL_VIKING)
         {
             HP = 4;
         }
