@@ -65,9 +65,8 @@ public class Gun : MonoBehaviour
             }
         }
 
-        // Despite the name this is the vertical bullet speed, equal to the horizontal speed so
-        // diagonals fly at 45 degrees.
-        float speedX = 0f;
+        // The vertical bullet speed, equal to the horizontal speed so diagonals fly at 45 degrees.
+        float speedY = 0f;
 
 
         timer += Time.deltaTime;
@@ -83,23 +82,23 @@ public class Gun : MonoBehaviour
                 if (mouseY >= 0.98)
                 {
                     //  up
-                    speedX = speed;
+                    speedY = speed;
                 }
                 else if (mouseY <= -0.98)
                 {
                     //  down
-                    speedX = -speed;
+                    speedY = -speed;
                 }
             }
         }
 
         if (mouseX != 0 && (mouseX > 0.01 || mouseX < -0.01))
         {
-            if (speedX > 0f)
+            if (speedY > 0f)
             {
                 anim.SetInteger("ShootType", 2);
             }
-            else if (speedX < 0f)
+            else if (speedY < 0f)
             {
                 anim.SetInteger("ShootType", 3);
             }
@@ -114,8 +113,8 @@ public class Gun : MonoBehaviour
         }
 
 
-        // The timer accumulates even without input, so the first shot after idling fires
-        // immediately.
+        // The timer is reset every fireRate with or without input, so the first shot after idling
+        // can wait up to fireRate.
         if (timer > fireRate)
         {
             timer = 0f;
@@ -126,34 +125,34 @@ public class Gun : MonoBehaviour
                 {
                     if (mouseX > 0f)
                     {
-                        float rotateLaserY = 0.0f;
-                        if (speedX > 0f)
+                        float rotateLaserZ = 0.0f;
+                        if (speedY > 0f)
                         {
-                            rotateLaserY = 45f;
+                            rotateLaserZ = 45f;
                         }
-                        else if (speedX < 0f)
+                        else if (speedY < 0f)
                         {
-                            rotateLaserY = 315f;
+                            rotateLaserZ = 315f;
                         }
                         // Rotation is about Z: 45 up-right, 315 down-right, 135 up-left, 225
                         // down-left, 0 or 180 straight.
-                        Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, rotateLaserY))) as Rigidbody2D;
-                        bulletInstance.velocity = new Vector2(speed, speedX);
+                        Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, rotateLaserZ))) as Rigidbody2D;
+                        bulletInstance.velocity = new Vector2(speed, speedY);
                     }
                     else
                     {
-                        float rotateLaserY = 180.0f;
-                        if (speedX > 0f)
+                        float rotateLaserZ = 180.0f;
+                        if (speedY > 0f)
                         {
-                            rotateLaserY = 135f;
+                            rotateLaserZ = 135f;
                         }
-                        else if (speedX < 0f)
+                        else if (speedY < 0f)
                         {
-                            rotateLaserY = 225f;
+                            rotateLaserZ = 225f;
                         }
 
-                        Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, rotateLaserY))) as Rigidbody2D;
-                        bulletInstance.velocity = new Vector2(-speed, speedX);
+                        Rigidbody2D bulletInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, rotateLaserZ))) as Rigidbody2D;
+                        bulletInstance.velocity = new Vector2(-speed, speedY);
                     }
 
                     playerCtrl.testFire++;
