@@ -473,11 +473,12 @@ public class EndLevelMenu : MonoBehaviour {
                 
             }
         } else {
-            // ns is indexed by scene index minus 1, so scene 2 reads ns[1].
+            // scoreToOpenNext is indexed by scene index minus 1, so scene 2 reads
+            // scoreToOpenNext[1].
             int realLoaded = Application.loadedLevel - 1;
             int lastTopPadding = customSkin.customStyles[ MainMenu.LABEL_STYLE_SHOP_BOLD ].padding.top;
             customSkin.customStyles[ MainMenu.LABEL_STYLE_SHOP_BOLD ].padding.top = (int)(10*rel);
-            GUILayout.Label(Loc.text("gainScore") + " " + playerControl.levels.ns[ realLoaded ] + " " + Loc.text("gainScoreNext"), customSkin.customStyles[ MainMenu.LABEL_STYLE_SHOP_BOLD ]);
+            GUILayout.Label(Loc.text("gainScore") + " " + playerControl.levels.scoreToOpenNext[ realLoaded ] + " " + Loc.text("gainScoreNext"), customSkin.customStyles[ MainMenu.LABEL_STYLE_SHOP_BOLD ]);
             customSkin.customStyles[ MainMenu.LABEL_STYLE_SHOP_BOLD ].padding.top = lastTopPadding;
         }
 

@@ -175,9 +175,9 @@ public class PlayerControl : MonoBehaviour
 				PlayerPrefs.SetInt("lv"+(currentLevel-1),score.score);
 			}
 		}
-		// The next level unlocks when the stored score reaches levels.ns for this scene; once set,
-		// the flag is never cleared here.
-		if (PlayerPrefs.GetInt ("lv" + (currentLevel - 1)) >= levels.ns [currentLevel - 1]) {
+		// The next level unlocks when the stored score reaches levels.scoreToOpenNext for this
+		// scene; once set, the flag is never cleared here.
+		if (PlayerPrefs.GetInt ("lv" + (currentLevel - 1)) >= levels.scoreToOpenNext [currentLevel - 1]) {
 			canGoToNextLevel=true;
 		}
 		Debug.Log("coreId "+coreId);

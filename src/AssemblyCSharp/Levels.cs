@@ -11,49 +11,50 @@ namespace AssemblyCSharp
 	public class Levels
 	{
 		public Level[] list;
-		public int[] ns;
+		public int[] scoreToOpenNext;
 		private string levelsPath = Application.persistentDataPath + "/levels21.txt";
 
 		public Levels ()
 		{
-			// Fixed table of 36 values indexed 0 to 35, rising from 0 to 500.
-			ns = new int[36];
-			ns [0] = 0;
-			ns [1] = 50;
-			ns [2] = 70;
-			ns [3] = 80;
-			ns [4] = 100;
-			ns [5] = 110;
-			ns [6] = 120;
-			ns [7] = 130;
-			ns [8] = 150;
-			ns [9] = 160;
-			ns [10] = 170;
-			ns [11] = 180;
-			ns [12] = 195;
-			ns [13] = 215;
-			ns [14] = 220;
-			ns [15] = 230;
-			ns [16] = 240;
-			ns [17] = 250;
-			ns [18] = 270;
-			ns [19] = 285;
-			ns [20] = 300;
-			ns [21] = 310;
-			ns [22] = 320;
-			ns [23] = 340;
-			ns [24] = 355;
-			ns [25] = 365;
-			ns [26] = 380;
-			ns [27] = 405;
-			ns [28] = 420;
-			ns [29] = 430;
-			ns [30] = 435;
-			ns [31] = 440;
-			ns [32] = 450;
-			ns [33] = 470;
-			ns [34] = 485;
-			ns [35] = 500;
+			// The score a scene needs to open the next level, indexed by scene index minus 1; it rises
+			// from 0 to 500.
+			scoreToOpenNext = new int[36];
+			scoreToOpenNext [0] = 0;
+			scoreToOpenNext [1] = 50;
+			scoreToOpenNext [2] = 70;
+			scoreToOpenNext [3] = 80;
+			scoreToOpenNext [4] = 100;
+			scoreToOpenNext [5] = 110;
+			scoreToOpenNext [6] = 120;
+			scoreToOpenNext [7] = 130;
+			scoreToOpenNext [8] = 150;
+			scoreToOpenNext [9] = 160;
+			scoreToOpenNext [10] = 170;
+			scoreToOpenNext [11] = 180;
+			scoreToOpenNext [12] = 195;
+			scoreToOpenNext [13] = 215;
+			scoreToOpenNext [14] = 220;
+			scoreToOpenNext [15] = 230;
+			scoreToOpenNext [16] = 240;
+			scoreToOpenNext [17] = 250;
+			scoreToOpenNext [18] = 270;
+			scoreToOpenNext [19] = 285;
+			scoreToOpenNext [20] = 300;
+			scoreToOpenNext [21] = 310;
+			scoreToOpenNext [22] = 320;
+			scoreToOpenNext [23] = 340;
+			scoreToOpenNext [24] = 355;
+			scoreToOpenNext [25] = 365;
+			scoreToOpenNext [26] = 380;
+			scoreToOpenNext [27] = 405;
+			scoreToOpenNext [28] = 420;
+			scoreToOpenNext [29] = 430;
+			scoreToOpenNext [30] = 435;
+			scoreToOpenNext [31] = 440;
+			scoreToOpenNext [32] = 450;
+			scoreToOpenNext [33] = 470;
+			scoreToOpenNext [34] = 485;
+			scoreToOpenNext [35] = 500;
 
 			int i = 1; //индекс 1 потому что уровень 1 будет открыт. не нужно его добавлять потом. 
 			// Slot 0 is left null, so every loop over list starts at 1.
