@@ -11,7 +11,7 @@ public class BackgroundParallax : MonoBehaviour {
 		
 		public Transform[] backgrounds; // array (list) of all the back- and foregrounds to be parallaxed
 		public float smoothing; // how smooth the parallax is going to be. Make sure to set this above 0
-		private Vector3[] fp;
+		private Vector3[] startPositions;
 		private Transform cam;
 		private Vector3 previousCamPos;
 		
@@ -19,11 +19,11 @@ public class BackgroundParallax : MonoBehaviour {
 			// set up the camera reference
 			cam = Camera.main.transform;		
 			
-			fp = new Vector3[backgrounds.Length];
+			startPositions = new Vector3[backgrounds.Length];
 			for ( int i = 0; i < backgrounds.Length; i++ ) {
 					// Start positions are kept so the offset is applied to them, never piled up
 					// frame on frame.
-					fp[i] = backgrounds[i].position;
+					startPositions[i] = backgrounds[i].position;
 			}
 		}
 		
@@ -41,12 +41,12 @@ public class BackgroundParallax : MonoBehaviour {
 		void Update () 
 		{
 			// Calculate parallax X
-			float parallaxX_ = ( cam.position.x - previousCamPos.x ) * parallaxX;
-			float parallaxY_ = ( cam.position.y - previousCamPos.y ) * parallaxY;
+			float parallaxOffsetX = ( cam.position.x - previousCamPos.x ) * parallaxX;
+			float parallaxOffsetY = ( cam.position.y - previousCamPos.y ) * parallaxY;
 
 				for ( int i = 0; i < backgrounds.Length; i++ ) {
-					float parallaxXFinal = fp[i].x + parallaxX_;
-					float parallaxYFinal = fp[i].y + parallaxY_;
+					float parallaxXFinal = startPositions[i].x + parallaxOffsetX;
+					float parallaxYFinal = startPositions[i].y + parallaxOffsetY;
 					Vector3 backgroundTargetPos = new Vector3(parallaxXFinal, parallaxYFinal, backgrounds[i].position.z);
 					// A smoothing of zero keeps layers still; Lerp clamps, so a factor of 1 or
 					// more snaps them.

@@ -32,13 +32,13 @@ public class HealthPickup : MonoBehaviour
 		Vector3 myVec = Vector3.zero;
 
 		float rndLeftRight = Random.Range(0f,1f);
-		float left = 1f;
-		if (rndLeftRight <= 0.5f) { left = -1f; }
+		float sign = 1f;
+		if (rndLeftRight <= 0.5f) { sign = -1f; }
 		
-		float xCoord = Random.Range(10f,27f);
-		float yCoord = Random.Range(10f,20f);
-		myVec[0] = xCoord*left;
-		myVec[1] = yCoord;
+		float forceX = Random.Range(10f,27f);
+		float forceY = Random.Range(10f,20f);
+		myVec[0] = forceX*sign;
+		myVec[1] = forceY;
 		
 		rigidbody2D.AddForce(myVec*10f*3.5f);
 		

@@ -656,10 +656,10 @@ public class MainMenu : MonoBehaviour {
 			float mW = Screen.width / 2;
 			float mH = Screen.height / 2;
 
-			float www = mW - panelLoadingWidth / 2;
-			float hhh = mH - panelLoadingHeight / 2;
+			float loadingLeft = mW - panelLoadingWidth / 2;
+			float loadingTop = mH - panelLoadingHeight / 2;
 
-			GUI.Label(new Rect(www, hhh, panelLoadingWidth, panelLoadingHeight ), AssemblyCSharp.Loc.text("loading")+": " + Mathf.Round(loader.progress * 100) + "%", GUI.skin.label);
+			GUI.Label(new Rect(loadingLeft, loadingTop, panelLoadingWidth, panelLoadingHeight ), AssemblyCSharp.Loc.text("loading")+": " + Mathf.Round(loader.progress * 100) + "%", GUI.skin.label);
 		}
 	}
 

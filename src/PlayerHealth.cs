@@ -200,8 +200,8 @@ public class PlayerHealth : MonoBehaviour {
 
 		// The integer Random.Range excludes its upper bound, so the index is 0 to Length-1. An
 		// empty ouchClips throws here.
-		int numCrumbles = Random.Range(0, ouchClips.Length);
-		audio.clip=ouchClips[numCrumbles];
+		int ouchIndex = Random.Range(0, ouchClips.Length);
+		audio.clip=ouchClips[ouchIndex];
 		// A new sound never starts while one is still playing.
 		if (!soundOff&&!audio.isPlaying) {
 			audio.Play();
@@ -238,8 +238,8 @@ public class PlayerHealth : MonoBehaviour {
 		
 		// Update what the health bar looks like.
 		UpdateHealthBar();
-		int numCrumbles = Random.Range(0, ouchClips.Length);
-		audio.clip=ouchClips[numCrumbles];
+		int ouchIndex = Random.Range(0, ouchClips.Length);
+		audio.clip=ouchClips[ouchIndex];
 		if (!soundOff&&!audio.isPlaying) {
 			audio.Play();
 		}
@@ -273,8 +273,9 @@ public class PlayerHealth : MonoBehaviour {
 			health = 0;
 		
 		// Update what the health bar looks like.
-		UpdateHealthBar();int numCrumbles = Random.Range(0, ouchClips.Length);
-		audio.clip=ouchClips[numCrumbles];
+		UpdateHealthBar();
+		int ouchIndex = Random.Range(0, ouchClips.Length);
+		audio.clip=ouchClips[ouchIndex];
 		if (!soundOff&&!audio.isPlaying) {
 			audio.Play();
 		}

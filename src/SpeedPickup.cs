@@ -30,19 +30,19 @@ public class SpeedPickup : MonoBehaviour
 		
 		// Left or right with equal chance. For example, x 20 and y 15 times 35 gives a force of
 		// (±700, 525).
-		float r =  Random.Range(0.0f, 1.0f);
+		float randomSign =  Random.Range(0.0f, 1.0f);
 		
-		float d = 1;
-		if (r <=0.5f) {
-			d=-1;		
+		float sign = 1;
+		if (randomSign <=0.5f) {
+			sign=-1;		
 		}
 		
-		float max = Random.Range(10.0f, 27.0f);
+		float forceX = Random.Range(10.0f, 27.0f);
 		
-		float dy = Random.Range(10.0f, 20.0f);
+		float forceY = Random.Range(10.0f, 20.0f);
 		
-		throwVector.x = max * d;
-		throwVector.y = dy;
+		throwVector.x = forceX * sign;
+		throwVector.y = forceY;
 		rigidbody2D.AddForce(throwVector * 10f * 3.5f);
 		// An uncollected pickup disappears after 30 s.
 		Destroy (gameObject, 30f);
