@@ -24,7 +24,7 @@ public class Rocket : MonoBehaviour
 		if (col.tag == "Enemy") {
 			Enemy e = col.gameObject.GetComponent<Enemy>();
 			if (!e.dead){
-				col.gameObject.GetComponent<Enemy>().Hurt();
+				e.Hurt();
 				OnExplode();
 				Destroy (gameObject);
 			}
